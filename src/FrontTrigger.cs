@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class FrontTrigger : MonoBehaviour {
+    public RingSign ringSign;
+	
+	/// <summary>
+	/// Reacts to any collider regardless of tag. With two overlapping, the first to exit clears the
+	/// flag.
+	/// </summary>
+	void OnTriggerEnter(Collider col)
+    {
+        Debug.Log(col.tag.ToString());
+        ringSign.frontTriggerFlag = true;
+    }
+
+    void OnTriggerExit(Collider col)
+    {
+        ringSign.frontTriggerFlag = false;
+    }
+}
