@@ -38,7 +38,7 @@ public class AirFieldTarget : MonoBehaviour {
                 Color indicatorColor = indicator.GetComponent<Renderer>().material.color;
                 indicatorColor.a = 0;
                 indicator.GetComponent<Renderer>().material.color = indicatorColor;
-                signEnabled = false;
+                signEnabled = signing = false;
             }
 
         }

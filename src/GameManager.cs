@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour
         mainCameraObj = Camera.main.gameObject;
         GlobalScript.forwardButtonPressFlag = false;
         GlobalScript.brakeButtonPressFlag = false;
-
+        GlobalScript.gameState = GlobalScript.GameState.InGame;
     }
 
     /// <summary>
@@ -154,7 +154,8 @@ public class GameManager : MonoBehaviour
                         GameObject.Find("UI Root/Camera/LevelFailed").GetComponent<SpringPanel>().target = new Vector3(0, 0, 0);
                         GameObject.Find("UI Root/Camera/LevelFailed").GetComponent<SpringPanel>().enabled = true;
                         GameObject.Find("UI Root/Camera/Panel").SetActive(false);
-                        GameObject.Find("TouchWheel").SetActive(false);
+                        if (Application.loadedLevel != 5)
+                            GameObject.Find("TouchWheel").SetActive(false);
                         healthState = false;
                         Time.timeScale = 0f;
                         AudioListener.volume = 0;

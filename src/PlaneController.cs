@@ -343,6 +343,17 @@ public class PlaneController : MonoBehaviour
         }
     }
 
+    // The brake button, relayed by EventHandler to the plane.
+    void BrakeButtonPress()
+    {
+        BusSimulator.GlobalScript.brakeState = true;
+    }
+
+    void BrakeButtonPressReleased()
+    {
+        BusSimulator.GlobalScript.brakeState = false;
+    }
+
     IEnumerator AfterDeadParticle()
     {
         // Short delay before the failed screen, so the crash sound and fire spawn first.
