@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Re-enables gravity and stops floating once the boat leaves the collider named "Water", so it
-/// drops.
+/// drops. Entering it turns gravity off.
 /// </summary>
 public class BoatBehaviour : MonoBehaviour {
 
@@ -19,6 +19,11 @@ public class BoatBehaviour : MonoBehaviour {
 
     private void OnTriggerEnter(Collider col)
     {
+        // Only the collider named "Water", as on exit.
+        if (col.name != "Water")
+        {
+            return;
+        }
         gameObject.GetComponent<Rigidbody>().useGravity = false;
         // A tilt of more than 45 degrees from the water's up axis on entry counts as capsized and
         // fails the level; otherwise the parent floats.

@@ -48,6 +48,7 @@ public class ForkArmBehaviour : MonoBehaviour {
             if (bumpState >= thirdState)
             {
                 bumpState = thirdState;
+                transform.localPosition = new Vector3(transform.localPosition.x, bumpState, transform.localPosition.z);
             }
             if(bumpState >= thirdState)
             {
@@ -70,6 +71,7 @@ public class ForkArmBehaviour : MonoBehaviour {
             if (childArmBumpState <= childFirstState)
             {
                 childArmBumpState = childFirstState;
+                childArm.localPosition = new Vector3(childArm.localPosition.x, childArmBumpState, childArm.localPosition.z);
             }
             if (childArmBumpState <= childFirstState)
             {

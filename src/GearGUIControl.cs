@@ -18,8 +18,7 @@ public class GearGUIControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Fifths of the slider: (0.8, 1] is gear 4 down to (0, 0.2] for gear 0. At exactly 0 no
-        // branch matches and gearLevel keeps its value.
+        // Fifths of the slider: (0.8, 1] is gear 4 down to [0, 0.2] for gear 0.
         if (slider.value > 0.8f)
         {
             PlaneController.gearLevel = 4;
@@ -36,7 +35,7 @@ public class GearGUIControl : MonoBehaviour
         {
             PlaneController.gearLevel = 1;
         }
-        else if (slider.value > 0.0f && slider.value <= 0.2f)
+        else if (slider.value >= 0.0f && slider.value <= 0.2f)
         {
             PlaneController.gearLevel = 0;
         }

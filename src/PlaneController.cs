@@ -89,7 +89,7 @@ public class PlaneController : MonoBehaviour
     void Start()
     {
 
-        GetComponent<Rigidbody>().centerOfMass = rigidbodyPos.position;
+        GetComponent<Rigidbody>().centerOfMass = transform.InverseTransformPoint(rigidbodyPos.position);
 
         SetupPlane();
 
@@ -188,6 +188,12 @@ public class PlaneController : MonoBehaviour
             {
                 plannedSpeed = airSpeedLevel[gearLevel];
             }
+        }
+        else
+        {
+            // A dead plane is no longer driven: its speed drops to 0 and Update clears its motion.
+            speed = 0f;
+            return;
         }
 
         // With the throttle in (0.1, 0.2], gear 0 targets 0 while take-off is set. Speed is pushed

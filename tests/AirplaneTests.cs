@@ -10,7 +10,7 @@ public class AirplaneTests : Host
         Application.LoadLevel(5);
         var throttle = new GameObject("Throttle").AddComponent<UISlider>();
         throttle.gameObject.AddComponent<GearGUIControl>();
-        var steps = new (float value, int gear, bool takeOff)[] { (0.9f, 4, true), (0.7f, 3, true), (0.5f, 2, true), (0.3f, 1, true), (0.15f, 0, true), (0.05f, 0, false), (0.5f, 2, true), (0f, 2, false) };
+        var steps = new (float value, int gear, bool takeOff)[] { (0.9f, 4, true), (0.7f, 3, true), (0.5f, 2, true), (0.3f, 1, true), (0.15f, 0, true), (0.05f, 0, false), (0.5f, 2, true), (0f, 0, false) };
         foreach (var step in steps)
         {
             throttle.value = step.value;

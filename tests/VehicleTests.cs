@@ -37,6 +37,9 @@ public class VehicleTests : Host
         Level(4);
         var (hull, floater, water) = Boat();
         hull.transform.localEulerAngles = new Vector3(50, 0, 0);
+        hull.SendMessage("OnTriggerEnter", new GameObject("Buoy").AddComponent<Collider>());
+        Assert.True(hull.GetComponent<Rigidbody>().useGravity);
+        Assert.Equal(1, Time.timeScale);
         hull.SendMessage("OnTriggerEnter", water);
         Assert.False(floater.enabled);
         AssertFailed("capsized");
