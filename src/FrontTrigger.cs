@@ -9,7 +9,7 @@ public class FrontTrigger : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider col)
     {
-        Debug.Log(col.tag.ToString());
+        Debug.Log(col.tag);
         ringSign.frontTriggerFlag = true;
     }
 

@@ -178,7 +178,6 @@ public class GameManager : MonoBehaviour
 
     string GetTimeString(float sec)
     {
-        string timeString = "00:00:00";
         // Formats as mm:ss:hh with hundredths. For example, 75.456 gives "01:15:45". Minutes of
         // 100 or more print three digits.
         int iMin = (int)sec / 60;
@@ -195,8 +194,6 @@ public class GameManager : MonoBehaviour
         if (iMin < 10)
             strMin = "0" + iMin.ToString();
 
-        timeString = strMin + ":" + strSec + ":" + strHun;
-
-        return timeString;
+        return strMin + ":" + strSec + ":" + strHun;
     }
 }

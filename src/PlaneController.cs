@@ -239,15 +239,13 @@ public class PlaneController : MonoBehaviour
 
 
 
-        Vector3 newVelocity = transform.GetComponent<Rigidbody>().velocity;
-
         // steer is yaw in degrees per second; with horSens 2 the heading turns at most 2 degrees
         // per second.
         dir = Quaternion.Euler(0, steer * Time.deltaTime, 0) * dir;
 
         // height becomes the vertical part before normalizing, so climbing tilts the path without
         // changing its magnitude.
-        newVelocity = dir.normalized;
+        Vector3 newVelocity = dir.normalized;
         newVelocity.y = height;
         newVelocity = newVelocity.normalized * speed;
 
@@ -330,7 +328,7 @@ public class PlaneController : MonoBehaviour
             if (collision.gameObject.tag == "wall")
             {
                 otherAudioSource.PlayOneShot(crashSound);
-                GameObject fire = (GameObject)Instantiate(FireParticle, this.gameObject.transform.position, Quaternion.identity);
+                Instantiate(FireParticle, this.gameObject.transform.position, Quaternion.identity);
                 dead = true;
                 StartCoroutine(AfterDeadParticle());
             }
@@ -342,7 +340,7 @@ public class PlaneController : MonoBehaviour
                     return;
                 }
                 otherAudioSource.PlayOneShot(crashSound);
-                GameObject fire = (GameObject)Instantiate(FireParticle, this.gameObject.transform.position, Quaternion.identity);
+                Instantiate(FireParticle, this.gameObject.transform.position, Quaternion.identity);
                 dead = true;
                 StartCoroutine(AfterDeadParticle());
             }
