@@ -19,16 +19,16 @@ public class ForkArmBehaviour : MonoBehaviour {
     public bool upFlag;
     public bool downFlag;
 
-    float childArmBumpState;
-    float bumpState;
+    float childArmHeight;
+    float armHeight;
     public UISlider heightRate;
 
     float length;
     float currentLength;
     // Use this for initialization
     void Start () {
-        bumpState = transform.localPosition.y;
-        childArmBumpState = childArm.localPosition.y;
+        armHeight = transform.localPosition.y;
+        childArmHeight = childArm.localPosition.y;
         upFlag = false;
         downFlag = false;
         // Full travel of both stages. For example, with first 0, third 1, childFirst 0 and
@@ -39,52 +39,52 @@ public class ForkArmBehaviour : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        currentLength = bumpState + childArmBumpState - firstState - childFirstState;
+        currentLength = armHeight + childArmHeight - firstState - childFirstState;
         heightRate.value = currentLength / length;
         if (upFlag == true)
         {
             // Both stages move at 0.2 units per second.
-            bumpState += Time.deltaTime / 5;
-            if (bumpState >= thirdState)
+            armHeight += Time.deltaTime / 5;
+            if (armHeight >= thirdState)
             {
-                bumpState = thirdState;
-                transform.localPosition = new Vector3(transform.localPosition.x, bumpState, transform.localPosition.z);
+                armHeight = thirdState;
+                transform.localPosition = new Vector3(transform.localPosition.x, armHeight, transform.localPosition.z);
             }
-            if(bumpState >= thirdState)
+            if(armHeight >= thirdState)
             {
-                if(childArmBumpState >= childThirdState)
+                if(childArmHeight >= childThirdState)
                 {
                     // Returning from Update also skips the lowering block for this frame.
                     return;
                 }
                 childArm.localPosition = new Vector3(childArm.localPosition.x, childArm.localPosition.y + Time.deltaTime / 5, childArm.localPosition.z);
-                childArmBumpState = childArm.localPosition.y;
+                childArmHeight = childArm.localPosition.y;
             }
             else
             {
-                transform.localPosition = new Vector3(transform.localPosition.x, bumpState, transform.localPosition.z);
+                transform.localPosition = new Vector3(transform.localPosition.x, armHeight, transform.localPosition.z);
             }
         }
         if (downFlag == true)
         {
-            childArmBumpState -= Time.deltaTime / 5;
-            if (childArmBumpState <= childFirstState)
+            childArmHeight -= Time.deltaTime / 5;
+            if (childArmHeight <= childFirstState)
             {
-                childArmBumpState = childFirstState;
-                childArm.localPosition = new Vector3(childArm.localPosition.x, childArmBumpState, childArm.localPosition.z);
+                childArmHeight = childFirstState;
+                childArm.localPosition = new Vector3(childArm.localPosition.x, childArmHeight, childArm.localPosition.z);
             }
-            if (childArmBumpState <= childFirstState)
+            if (childArmHeight <= childFirstState)
             {
-                if (bumpState <= firstState)
+                if (armHeight <= firstState)
                 {
                     return;
                 }
                 transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y - Time.deltaTime / 5, transform.localPosition.z);
-                bumpState = transform.localPosition.y;
+                armHeight = transform.localPosition.y;
             }
             else
             {
-                childArm.localPosition = new Vector3(childArm.localPosition.x, childArmBumpState, childArm.localPosition.z);
+                childArm.localPosition = new Vector3(childArm.localPosition.x, childArmHeight, childArm.localPosition.z);
             }
         }
     }
